@@ -17,7 +17,7 @@ public class Bulk : MonoBehaviour {
 			// Zero z rotation means horizontal. CreateBulks turns vertical walls by 90.
 			if (Mathf.RoundToInt(transform.localEulerAngles.z) == 0) {
 				//horiz.
-				int x = Mathf.RoundToInt(transform.position.x / 2) + 1;
+				int x = Mathf.FloorToInt(transform.position.x / 2) + 1;
 				int y = Mathf.RoundToInt(transform.position.y / 2) + 1;
 				if (FieldManager.instance.bulksArrayHoriz[x, y] != null) {
 					Destroy(FieldManager.instance.bulksArrayHoriz[x, y].gameObject);
@@ -28,7 +28,7 @@ public class Bulk : MonoBehaviour {
 			else {
 				//vertic.
 				int x = Mathf.RoundToInt(transform.position.x / 2) + 1;
-				int y = Mathf.RoundToInt(transform.position.y / 2) + 1;
+				int y = Mathf.FloorToInt(transform.position.y / 2) + 1;
 				if (FieldManager.instance.bulksArrayVertic[x, y] != null) {
 					Destroy(FieldManager.instance.bulksArrayVertic[x, y].gameObject);
 				}

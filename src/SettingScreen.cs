@@ -141,6 +141,7 @@ public class SettingScreen : MonoBehaviour {
 			Globals.instance.currentBackground = 1;
 		}
 		Globals.instance.UpdateColors();
+		Globals.instance.SaveGame();
 	}
 
 	public void SoundToggleChanged()
