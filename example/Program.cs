@@ -128,7 +128,7 @@ public static class Commands
 			else if (t.GetComponent<UIButton>() != null) text.AppendLine("  button " + t.name);
 			UI2DSprite mark = t.GetComponent<UI2DSprite>();
 			if (label != null && label.text != "" && label.color.a > 0) text.AppendLine("    " + t.name + ": " + label.text.Replace("\n", " "));
-			if (mark != null && mark.color.a > 0) text.AppendLine("    " + t.name + ": " + mark.color);
+			if (mark != null && mark.enabled && mark.color.a > 0) text.AppendLine("    " + t.name + ": " + mark.color);
 			Items(t, text, inner);
 		}
 	}

@@ -49,7 +49,7 @@ public static class Scenes
 		emptySquare = Add<SquareEmpty>("empty", prefabs).transform;
 		emptySquare.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
 		bulkPref = Add<Bulk>("bulk", prefabs);
-		Tween<TweenScale>(bulkPref.gameObject);
+		Tween<TweenScale>(bulkPref.gameObject).duration = 0.3f;
 		dotPrefab = Line("lineDot");
 		linePrefab = Line("line");
 		arrowHint = Add<SpriteRenderer>("arrow", prefabs);
@@ -131,7 +131,7 @@ public static class Scenes
 			edge.colorNum = square.colors[i];
 			edge.gameObject.AddComponent<SpriteRenderer>();
 		}
-		Tween<TweenRotation>(square.gameObject);
+		Tween<TweenRotation>(square.gameObject).duration = 0.3f;
 		Tween<TweenScale>(square.gameObject);
 		square.gameObject.AddComponent<Rigidbody2D>();
 		square.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);

@@ -18,6 +18,8 @@ public abstract class Play : IDisposable
 	{
 		Player.Reset();
 		Application.persistentDataPath = save;
+		Directory.CreateDirectory(Levels);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "levels"))) File.Copy(file, Path.Combine(Levels, Path.GetFileName(file)));
 		Application.logMessageReceived += Listen;
 		Start();
 	}
@@ -32,8 +34,21 @@ public abstract class Play : IDisposable
 	protected void Start()
 	{
 		Player.Reset();
-		Scenes.BuildMain(Path.Combine(AppContext.BaseDirectory, "levels"));
+		Scenes.BuildMain(Levels);
 		Player.Frame();
+	}
+
+	string Levels { get { return Path.Combine(save, "levels"); } }
+
+	// A level scene of the test's own, or a copy of a shipped one.
+	protected void Level(string name, params string[] lines)
+	{
+		File.WriteAllLines(Path.Combine(Levels, name + ".txt"), lines);
+	}
+
+	protected void Level(string name, string copyOf)
+	{
+		File.Copy(Path.Combine(Levels, copyOf + ".txt"), Path.Combine(Levels, name + ".txt"));
 	}
 
 	protected void Do(params string[] commands)

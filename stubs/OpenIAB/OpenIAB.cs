@@ -1,5 +1,5 @@
 // Stand-in for the OpenIAB in-app billing plug-in (OnePF): no store is reached here, so every purchase is answered unpaid.
-// As in the plug-in, answers reach the game through the scene's OpenIABEventManager, on its next Update.
+// As in the plug-in, answers come later: through the scene's OpenIABEventManager, on its Update of the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -80,9 +80,9 @@ namespace OnePF
 		public static Action restoreSucceededEvent;
 		public static Action<string> restoreFailedEvent;
 
-		static readonly Queue<Action> answers = new Queue<Action>();
+		static readonly Queue<Tuple<int, Action>> answers = new Queue<Tuple<int, Action>>();
 
-		internal static void Answer(Action answer) { answers.Enqueue(answer); }
+		internal static void Answer(Action answer) { answers.Enqueue(Tuple.Create(Player.frame, answer)); }
 
 		void Awake()
 		{
@@ -91,7 +91,7 @@ namespace OnePF
 
 		void Update()
 		{
-			for (int n = answers.Count; n > 0; n--) answers.Dequeue()();
+			while (answers.Count > 0 && answers.Peek().Item1 < Player.frame) answers.Dequeue().Item2();
 		}
 	}
 }
