@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// A fresh start of the game for each test, on an empty save; an exception the game logs fails the test.
+// A fresh start of the game for each test, on an empty save; an exception or error the game logs fails the test.
 public abstract class Play : IDisposable
 {
 	protected readonly List<string> log = new List<string>();
@@ -27,7 +27,7 @@ public abstract class Play : IDisposable
 	void Listen(string message, string stackTrace, LogType type)
 	{
 		log.Add(message);
-		if (type == LogType.Exception) exceptions.Add(message);
+		if (type == LogType.Exception || type == LogType.Error) exceptions.Add(message);
 	}
 
 	// Starts the game anew on the same save, as a user would after quitting.
