@@ -7,7 +7,7 @@ public class RestartTests : Play
 	public void ProgressAndSettingsSurviveANewStart()
 	{
 		WinFirstLevel();
-		Do("click Next", "click Hint", "click GameScreen/Settings", "click Light", "click Palette", "click 2", "click General", "click Sound");
+		Do("click Next", "click Hint", "click GameScreen/Settings", "click Palette", "click 2", "click General", "click Sound", "click Light");
 		Start();
 		log.Clear();
 		Assert.Equal(2, Globals.instance.levelsArray[1, 1]);
