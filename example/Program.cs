@@ -1,5 +1,6 @@
 // The start: builds the main scene, plays it, and reads commands typed one a line.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -87,7 +88,7 @@ public static class Commands
 		var text = new StringBuilder();
 		if (UIManager.instance != null)
 		{
-			foreach (Transform window in UIManager.instance.transform) Window(window, text);
+			Windows(UIManager.instance.transform, text);
 		}
 		FieldManager field = FieldManager.instance;
 		if (field == null) return text.ToString();
@@ -103,16 +104,19 @@ public static class Commands
 		return text.ToString();
 	}
 
-	static void Window(Transform window, StringBuilder text)
+	// The active windows under parent, each with its own items, then the windows inside it.
+	static void Windows(Transform parent, StringBuilder text)
 	{
-		if (!window.gameObject.activeSelf || !Enum.IsDefined(typeof(UIManager.Window), window.name)) return;
-		text.AppendLine("[" + window.name + "]");
-		var inner = new System.Collections.Generic.List<Transform>();
-		Items(window, text, inner);
-		foreach (Transform w in inner) Window(w, text);
+		var windows = new List<Transform>();
+		Items(parent, text, windows);
+		foreach (Transform window in windows)
+		{
+			text.AppendLine("[" + window.name + "]");
+			Windows(window, text);
+		}
 	}
 
-	static void Items(Transform parent, StringBuilder text, System.Collections.Generic.List<Transform> inner)
+	static void Items(Transform parent, StringBuilder text, List<Transform> inner)
 	{
 		foreach (Transform t in parent)
 		{

@@ -176,7 +176,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string childName) { return children.Find(c => c.name == childName); }
 		public void Rotate(float x, float y, float z) { localEulerAngles = euler + new Vector3(x, y, z); }

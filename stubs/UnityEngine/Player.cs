@@ -33,7 +33,7 @@ namespace UnityEngine
 				started = false;
 				foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
 				{
-					if (b.started || !b.on || b.destroyed) continue;
+					if (b.started || !b.on) continue;
 					b.started = started = true;
 					Send(b, "Start");
 				}
@@ -43,7 +43,7 @@ namespace UnityEngine
 			foreach (Action e in given) e();
 			foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
 			{
-				if (b.started && b.on && !b.destroyed) Send(b, "Update");
+				if (b.started && b.on) Send(b, "Update");
 			}
 			var due = invokes.Where(i => i.Item1 <= Time.time + 0.0001f).ToList();
 			invokes.RemoveAll(due.Contains);
@@ -150,7 +150,7 @@ namespace UnityEngine
 				c.awoken = true;
 				Send(c, "Awake");
 			}
-			bool on = active && c.awoken && !c.destroyed && (!(c is Behaviour b) || b.enabled);
+			bool on = active && c.awoken && (!(c is Behaviour b) || b.enabled);
 			if (on == c.on) return;
 			c.on = on;
 			Send(c, on ? "OnEnable" : "OnDisable");
@@ -177,7 +177,7 @@ namespace UnityEngine
 				List<Component> doomed = go is null ? new List<Component> { (Component)obj } : Tree(go).SelectMany(g => g.components).ToList();
 				foreach (Component c in doomed)
 				{
-					if (c.on && c is MonoBehaviour) Send(c, "OnDisable");
+					if (c.on) Send(c, "OnDisable");
 					c.on = false;
 				}
 				foreach (Component c in doomed)
