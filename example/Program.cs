@@ -82,10 +82,13 @@ public static class Commands
 		Player.Frame();
 	}
 
-	// Every active window with its labels, buttons and toggles; while a level is loaded, the moves and the board.
+	// The main camera; every active window with its labels, buttons and toggles; while a level is loaded, the moves,
+	// the board with its walls, the colours the edges are drawn in, and the hint's arrows.
 	public static string Look()
 	{
 		var text = new StringBuilder();
+		tk2dCamera camera = GameCamera.instance.GetComponent<tk2dCamera>();
+		text.AppendLine("camera " + camera.CameraSettings.orthographicPixelsPerMeter + " pixels a meter, background " + camera.camera.backgroundColor);
 		if (UIManager.instance != null)
 		{
 			Windows(UIManager.instance.transform, text);
@@ -98,10 +101,29 @@ public static class Commands
 			for (int x = 1; x <= field.maxX; x++)
 			{
 				SquarePiece s = field.squaresArray[x, y];
-				if (s != null) text.AppendLine("  " + x + "," + y + ": " + string.Join(" ", s.colors) + (s.pool ? " pool" : "") + (s.frozen ? " locked" : "") + (s.used ? " used" : ""));
+				if (s == null) continue;
+				text.AppendLine("  " + x + "," + y + ": " + string.Join(" ", s.colors) + (s.pool ? " pool" : "") + (s.frozen ? " locked" : "") + (s.used ? " used" : ""));
+				text.AppendLine("    walls" + Walls(field, x, y));
 			}
 		}
+		text.AppendLine("colours " + string.Join(", ", field.GetComponentsInChildren<ColorPiece>().GroupBy(c => c.colorNum).OrderBy(g => g.Key)
+			.Select(g => g.Key + " " + g.First().GetComponent<SpriteRenderer>().color)));
+		// ShowHint turns an arrow 0 for a route going down, 90 right, 180 up, 270 left.
+		string[] ways = { "down", "right", "up", "left" };
+		List<string> arrows = LinesManager.instance.transform.Cast<Transform>().Where(t => t.name.StartsWith(LinesManager.instance.arrowHint.name))
+			.GroupBy(t => Mathf.RoundToInt(t.localPosition.x / 2 + 1) + "," + Mathf.RoundToInt(t.localPosition.y / 2 + 1))
+			.Select(g => g.Key + " " + ways[Mathf.RoundToInt(g.First().localEulerAngles.z / 90) % 4]).ToList();
+		if (arrows.Count > 0) text.AppendLine("hint " + string.Join(", ", arrows));
 		return text.ToString();
+	}
+
+	// The sides of tile X,Y where a wall stands (active, grown past one half), an iron one marked.
+	static string Walls(FieldManager field, int x, int y)
+	{
+		string[] sides = { "up", "right", "down", "left" };
+		Bulk[] walls = { field.bulksArrayVertic[x, y], field.bulksArrayHoriz[x, y], field.bulksArrayVertic[x, y - 1], field.bulksArrayHoriz[x - 1, y] };
+		return string.Concat(Enumerable.Range(0, 4).Where(i => walls[i] != null && walls[i].gameObject.activeSelf && walls[i].transform.localScale.x > 0.5f)
+			.Select(i => " " + sides[i] + (walls[i].iron ? " (iron)" : "")));
 	}
 
 	// The active windows under parent, each with its own items, then the windows inside it.

@@ -98,7 +98,7 @@ public static class Scenes
 		{
 			Bulk iron = Add<Bulk>("iron", null);
 			iron.iron = true;
-			Tween<TweenScale>(iron.gameObject);
+			Tween<TweenScale>(iron.gameObject).duration = 0.3f;
 			int x = num(w, 1), y = num(w, 2);
 			bool vertical = w[3] == "v";
 			iron.transform.localPosition = vertical ? new Vector3(2 * x - 2, 2 * y - 1, 0) : new Vector3(2 * x - 1, 2 * y - 2, 0);

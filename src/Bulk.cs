@@ -12,8 +12,9 @@ public class Bulk : MonoBehaviour {
 
 	void Start() {
 		// An iron wall placed in the scene takes over its grid slot. Any wall already there is
-		// destroyed, and the square's irons flag marks that side.
+		// destroyed, and the square's irons flag marks that side. It stands from the start.
 		if (iron) {
+			ShowBulk();
 			// Zero z rotation means horizontal. CreateBulks turns vertical walls by 90.
 			if (Mathf.RoundToInt(transform.localEulerAngles.z) == 0) {
 				//horiz.

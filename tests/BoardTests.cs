@@ -3,40 +3,36 @@ using Xunit;
 
 public class BoardTests : Play
 {
-	static float Wall(Bulk wall) { return wall.transform.localScale.x; }
-
 	[Fact]
 	public void ATapTurnsATileFoldsWallsAndUndoTurnsItBack()
 	{
 		Do("click Play", "click PackSelect/1", "click LevelSelect/1");
 		FieldManager field = FieldManager.instance;
-		Assert.Contains("  2,1: 3 0 2 0\n", Look());
-		Assert.True(Wall(field.bulksArrayHoriz[1, 1]) > 1);
+		Assert.Contains("  2,1: 3 0 2 0\n    walls up right down left\n", Look());
 		Do("tap 2 1");
 		Assert.Contains("moves 1, best 1\n", Look());
-		Assert.Contains("  2,1: 0 3 0 2\n", Look());
+		Assert.Contains("  1,1: 0 2 0 0 pool\n    walls up down left\n  2,1: 0 3 0 2\n    walls up down\n  3,1: 0 0 0 3 pool\n    walls up right down\n", Look());
 		Assert.True(Logged("sound: "));
 		Assert.Equal(270, field.squaresArray[2, 1].transform.localEulerAngles.z);
-		Assert.Equal(0, Wall(field.bulksArrayHoriz[1, 1]));
-		Assert.Equal(0, Wall(field.bulksArrayHoriz[2, 1]));
-		Assert.True(Wall(field.bulksArrayVertic[2, 1]) > 1);
 		Do("click Undo");
 		Assert.Contains("moves 0, best 1\n", Look());
-		Assert.Contains("  2,1: 3 0 2 0\n", Look());
+		Assert.Contains("  2,1: 3 0 2 0\n    walls up right down left\n", Look());
 		Assert.Equal(0, field.squaresArray[2, 1].transform.localEulerAngles.z);
-		Assert.True(Wall(field.bulksArrayHoriz[1, 1]) > 1);
 	}
 
 	[Fact]
-	public void ALockedTileDoesNotTurnAndAnIronWallStaysUp()
+	public void ALockedTileDoesNotTurnAndAnIronWallStandsThoughColoursMeet()
 	{
 		Do("click Play", "click PackSelect/1", "click LevelSelect/2", "tap 3 1");
 		Assert.Contains("moves 0, best 1\n", Look());
 		Assert.Contains("  3,1: 4 0 0 3 locked\n", Look());
-		// The iron wall takes over the slot between the pools.
-		Bulk iron = FieldManager.instance.bulksArrayVertic[1, 1];
-		Assert.True(iron.iron);
+		// The iron wall takes over the slot between the pools, whose colours meet, and stands there.
+		const string iron = "  1,1: 2 2 0 0 pool\n    walls up (iron) down left\n";
+		Assert.Contains(iron, Look());
+		Assert.Equal(1.01f, FieldManager.instance.bulksArrayVertic[1, 1].transform.localScale.x);
 		Assert.True(FieldManager.instance.squaresArray[1, 1].irons[0]);
+		Do("tap 2 2");
+		Assert.Contains(iron, Look());
 	}
 
 	// Pools 1,2 and 2,3; 2,2 joins 1,2, and 2,3 joins 2,2 and 3,3; 2,1 and 3,2 join nothing; two iron walls.
@@ -52,8 +48,7 @@ public class BoardTests : Play
 	{
 		RulesLevel();
 		// Iron walls take over the slots they stand on.
-		Assert.True(FieldManager.instance.bulksArrayHoriz[2, 2].iron);
-		Assert.True(FieldManager.instance.bulksArrayVertic[3, 2].iron);
+		Assert.Contains("  3,2: 0 0 0 0\n    walls up (iron) right down left (iron)\n", Look());
 		Do("drag 1 2 2 2 2 1");
 		Assert.Contains("  2,2: 2 0 3 1 used\n", Look());
 		Assert.Contains("  2,1: 4 0 0 0\n", Look());

@@ -15,10 +15,8 @@ public class HintTests : Play
 	{
 		Do("click Play", "click PackSelect/1", "click LevelSelect/1", "drag 1 1 2 1", "click Hint");
 		Assert.Equal(2, Globals.instance.numOfHints);
-		List<Transform> arrows = Arrows();
-		Assert.Equal(4, arrows.Count);
-		Assert.Equal(new[] { 0f, 0f, 2f, 2f }, arrows.Select(a => a.localPosition.x));
-		Assert.All(arrows, a => Assert.Equal(90, a.localEulerAngles.z));
+		Assert.Equal(4, Arrows().Count);
+		Assert.Contains("hint 1,1 right, 2,1 right\n", Look());
 		Do("click Hint");
 		Assert.Equal(2, Globals.instance.numOfHints);
 		Assert.Equal(4, Arrows().Count);
@@ -44,7 +42,7 @@ public class HintTests : Play
 		Do("click Play", "click PackSelect/1", "click LevelSelect/3", "drag 1 1 2 1 2 2 2 1");
 		Assert.Equal(2, HintsManager.instance.step);
 		Do("click Hint");
-		Assert.Equal(2, Arrows().Count);
+		Assert.Contains("hint 1,1 right\n", Look());
 		Do("tap 0 0");
 		Assert.Equal(0, HintsManager.instance.step);
 	}

@@ -46,7 +46,7 @@ public class LevelSceneTests : Play
 	public void ALevelsCameraHandsItsSettingToTheMainCamera()
 	{
 		Do("click Play", "click PackSelect/1", "click LevelSelect/1");
-		Assert.Equal(64, GameCamera.instance.GetComponent<tk2dCamera>().CameraSettings.orthographicPixelsPerMeter);
+		Assert.StartsWith("camera 64 pixels a meter,", Commands.Look());
 		Assert.Single(Object.FindObjectsOfType<GameCamera>());
 	}
 }

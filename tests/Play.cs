@@ -56,7 +56,12 @@ public abstract class Play : IDisposable
 		foreach (string command in commands) Commands.Run(command);
 	}
 
-	protected string Look() { return Commands.Look(); }
+	// What `look` prints below its camera line, so that the top window comes first.
+	protected string Look()
+	{
+		string look = Commands.Look();
+		return look.Substring(look.IndexOf('\n') + 1);
+	}
 
 	protected bool Logged(string text) { return log.Any(l => l.Contains(text)); }
 

@@ -1,24 +1,17 @@
-using UnityEngine;
 using Xunit;
 
 public class SettingsTests : Play
 {
-	static Color Edge(int x, int y, int side)
-	{
-		return FieldManager.instance.squaresArray[x, y].transform.FindChild("edge" + side).GetComponent<SpriteRenderer>().color;
-	}
-
 	[Fact]
 	public void TheBackgroundSetsTheCameraAndTheWalls()
 	{
-		Camera camera = GameCamera.instance.GetComponent<Camera>();
-		Assert.True(camera.backgroundColor.r < 0.5f);
+		Assert.StartsWith("camera 100 pixels a meter, background RGBA(0.13, 0.13, 0.15, 1)\n", Commands.Look());
 		Do("click Play", "click PackSelect/1", "click LevelSelect/1", "click GameScreen/Settings", "click Light", "click Options/Back");
-		Assert.True(camera.backgroundColor.r > 0.5f);
-		Assert.True(Edge(1, 1, 0).r < 0.5f);
+		Assert.StartsWith("camera 64 pixels a meter, background RGBA(0.96, 0.96, 0.96, 1)\n", Commands.Look());
+		Assert.Contains("colours 0 RGBA(0.3, 0.3, 0.3, 1),", Look());
 		Do("click GameScreen/Settings", "click Dark", "click Options/Back");
-		Assert.True(camera.backgroundColor.r < 0.5f);
-		Assert.True(Edge(1, 1, 0).r > 0.5f);
+		Assert.StartsWith("camera 64 pixels a meter, background RGBA(0.13, 0.13, 0.15, 1)\n", Commands.Look());
+		Assert.Contains("colours 0 RGBA(0.85, 0.85, 0.85, 1),", Look());
 	}
 
 	[Fact]
@@ -34,10 +27,10 @@ public class SettingsTests : Play
 	public void APaletteRecoloursTheTiles()
 	{
 		Do("click Play", "click PackSelect/1", "click LevelSelect/1");
-		Assert.Equal(Globals.instance.paletteArray[2, 1], Edge(1, 1, 1));
+		Assert.Contains(", 2 " + Globals.instance.paletteArray[2, 1] + ",", Look());
 		Do("click GameScreen/Settings", "click Palette", "click 2", "click Options/Back");
 		Assert.Equal(2, Globals.instance.currentPalette);
-		Assert.Equal(Globals.instance.paletteArray[3, 1], Edge(1, 1, 1));
+		Assert.Contains(", 2 " + Globals.instance.paletteArray[3, 1] + ",", Look());
 	}
 
 	[Fact]
