@@ -122,7 +122,7 @@ public static class Commands
 	{
 		string[] sides = { "up", "right", "down", "left" };
 		Bulk[] walls = { field.bulksArrayVertic[x, y], field.bulksArrayHoriz[x, y], field.bulksArrayVertic[x, y - 1], field.bulksArrayHoriz[x - 1, y] };
-		return string.Concat(Enumerable.Range(0, 4).Where(i => walls[i] != null && walls[i].gameObject.activeSelf && walls[i].transform.localScale.x > 0.5f)
+		return string.Concat(Enumerable.Range(0, 4).Where(i => walls[i].gameObject.activeSelf && walls[i].transform.localScale.x > 0.5f)
 			.Select(i => " " + sides[i] + (walls[i].iron ? " (iron)" : "")));
 	}
 
