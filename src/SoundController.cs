@@ -61,8 +61,8 @@ public class SoundController : MonoBehaviour {
 		SoundSwitch = Globals.instance.snd;
 		MusicSwitch = Globals.instance.snd;
 		MusicVolume(100);
-		
-		
+		// MusicVolume turns the sound flag on with the music; the saved setting is put back.
+		Globals.instance.snd = SoundSwitch;
 	}
 	
 	void FixedUpdate()
@@ -103,13 +103,16 @@ public class SoundController : MonoBehaviour {
 		
 		foreach(AudioSource a in soundDict[sName.ToLower()])
 		{
-			// "Collecting Pop" restarts the first source instead of waiting for an idle one.
+			// "Collecting Pop" restarts the first source, at reduced volume, instead of waiting for an
+			// idle one.
 			if(sName.Contains("Collecting Pop"))
 			{
 				if(a.isPlaying)
 					a.Stop();
 				
 				a.Play();
+				a.volume = 0.3f;
+				a.loop = isLooped;
 				
 				return true;
 			}
@@ -172,6 +175,7 @@ public class SoundController : MonoBehaviour {
 
 		if(mustStopPrev) curMusicName = mName.ToLower();
 		
+		if(!musicDict.ContainsKey(mName.ToLower())) return;
 		// mustStopPrev false plays a one-shot at half volume over the current track, leaving
 		// curMusicName unchanged.
 		if(!mustStopPrev)
@@ -179,7 +183,6 @@ public class SoundController : MonoBehaviour {
 			musicDict[mName.ToLower()][0].loop = false;
 			musicDict[mName.ToLower()][0].volume =0.5f;
 		}
-		if(!musicDict.ContainsKey(mName.ToLower())) return;
 
 		musicDict[mName.ToLower()][0].Play();
 	}

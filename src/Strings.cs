@@ -252,7 +252,6 @@ public class Strings : MonoBehaviour
                   case SystemLanguage.Chinese:
                         locale = "ch";
                         shareMessage = "准备好成为更聪明与Colorazy拼图！游戏的iOS和Android。";
-                        locale = "en";
                         appName = "COLORAZY";
                         playButton = "播放";
                         settingsButton = "设置";

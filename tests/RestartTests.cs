@@ -16,7 +16,8 @@ public class RestartTests : Play
 		Assert.Equal(2, Globals.instance.currentPalette);
 		Assert.Equal(Globals.instance.paletteArray[3, 1], Globals.instance.colors[2]);
 		Assert.True(GameCamera.instance.GetComponent<Camera>().backgroundColor.r > 0.5f);
-		Do("click Play", "click PackSelect/1", "click LevelSelect/1", "tap 2 1");
+		// The settings window shows the saved sound setting and leaves it off.
+		Do("click Settings", "click Options/Back", "click Play", "click PackSelect/1", "click LevelSelect/1", "tap 2 1");
 		Assert.Contains("moves 1,", Look());
 		Assert.False(Logged("sound: "));
 	}

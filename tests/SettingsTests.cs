@@ -24,6 +24,14 @@ public class SettingsTests : Play
 	}
 
 	[Fact]
+	public void AMusicOneShotOfAnUnknownTrackIsPassedOver()
+	{
+		SoundController.MusicPlay("none", false);
+		SoundController.MusicPlay("win", false);
+		Assert.True(Logged("sound: win"));
+	}
+
+	[Fact]
 	public void APaletteRecoloursTheTiles()
 	{
 		Do("click Play", "click PackSelect/1", "click LevelSelect/1");
