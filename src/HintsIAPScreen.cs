@@ -46,13 +46,13 @@ public class HintsIAPScreen : MonoBehaviour {
 		switch(hintsAdd)
 		{
 		case 5:{
-			OpenIABClass.instance.BuyIAP("hints_5");
+			OpenIABClass.instance.BuyIAP(OpenIABClass.hints5);
 		}break;
 		case 15:{
-			OpenIABClass.instance.BuyIAP("hints_15");
+			OpenIABClass.instance.BuyIAP(OpenIABClass.hints15);
 		}break;
 		case 25:{
-			OpenIABClass.instance.BuyIAP("hints_25");
+			OpenIABClass.instance.BuyIAP(OpenIABClass.hints25);
 		}break;
 		default:break;
 		}
