@@ -29,24 +29,24 @@ public class FieldManager : MonoBehaviour {
 		bulks = transform.FindChild("Bulks");
 		empties = transform.FindChild("Empties");
 		//Initialize squares.
-		SquarePiece[] squares_prefabs = FindObjectsOfType<SquarePiece>();
+		SquarePiece[] squarePieces = FindObjectsOfType<SquarePiece>();
 		maxX = maxY = 0;
-		foreach (SquarePiece squarePrefab in squares_prefabs) {
+		foreach (SquarePiece square in squarePieces) {
 			// Squares sit two units apart from the origin, so world x 4 gives index 3.
-			int x = Mathf.RoundToInt(squarePrefab.transform.position.x / 2) + 1;
+			int x = Mathf.RoundToInt(square.transform.position.x / 2) + 1;
 			if (x > maxX) maxX = x;
-			int y = Mathf.RoundToInt(squarePrefab.transform.position.y / 2) + 1;
+			int y = Mathf.RoundToInt(square.transform.position.y / 2) + 1;
 			if (y > maxY) maxY = y;
-			squarePrefab.x = x;
-			squarePrefab.y = y;
-			squaresArray[x, y] = squarePrefab;
-			squarePrefab.transform.parent = squares;			
+			square.x = x;
+			square.y = y;
+			squaresArray[x, y] = square;
+			square.transform.parent = squares;			
 		}
 		//Initialize locks.
 		SquareLock[] locks = FindObjectsOfType<SquareLock>();
-		foreach (SquareLock lockPref in locks) {
-			int x = Mathf.RoundToInt(lockPref.transform.position.x / 2) + 1;
-			int y = Mathf.RoundToInt(lockPref.transform.position.y / 2) + 1;
+		foreach (SquareLock squareLock in locks) {
+			int x = Mathf.RoundToInt(squareLock.transform.position.x / 2) + 1;
+			int y = Mathf.RoundToInt(squareLock.transform.position.y / 2) + 1;
 			// Each lock must sit on a square, or this dereferences null.
 			squaresArray[x, y].frozen = true;
 		}
