@@ -231,10 +231,10 @@ public class LinesManager : MonoBehaviour
 	
 	public void UpdateColors()
 	{
-		ColorPiece[] pc = transform.GetComponentsInChildren<ColorPiece>();
-		foreach(ColorPiece onePC in pc)
+		ColorPiece[] colorPs = transform.GetComponentsInChildren<ColorPiece>();
+		foreach(ColorPiece colorP in colorPs)
 		{
-			onePC.UpdateColor();
+			colorP.UpdateColor();
 		}
 	}
 	
