@@ -32,7 +32,7 @@ public class SettingScreen : MonoBehaviour {
 	public UIToggle paletteItem;
 	public UIToggle soundToggle;
 
-	private UIToggle[] paletteAray = new UIToggle[10];
+	private UIToggle[] paletteItems = new UIToggle[10];
 
 	void Awake()
 	{
@@ -69,13 +69,13 @@ public class SettingScreen : MonoBehaviour {
 		paletteItem.value = false;
 		UI2DSprite lockSprite = paletteItem.transform.FindChild("lock").GetComponent<UI2DSprite>();
 		lockSprite.enabled = false;
-		paletteAray[1] = paletteItem;
+		paletteItems[1] = paletteItem;
 		for(int i = 1; i < Globals.instance.numOfPalette; i++)
 		{
 			Vector3 pos = paletteItem.transform.localPosition;
 			pos.y -= i * 70f;
 			UIToggle item = Instantiate(paletteItem) as UIToggle;
-			paletteAray[i + 1] = item;
+			paletteItems[i + 1] = item;
 			item.transform.parent = paletteItem.transform.parent;
 			item.transform.localPosition = pos;
 			item.transform.localScale = Vector3.one;
@@ -185,8 +185,8 @@ public class SettingScreen : MonoBehaviour {
 	{
 		for(int i = 1; i <= Globals.instance.numOfPalette; i++)
 		{
-			paletteAray[i].transform.FindChild("lock").gameObject.SetActive(false);
-			paletteAray[i].enabled = true;
+			paletteItems[i].transform.FindChild("lock").gameObject.SetActive(false);
+			paletteItems[i].enabled = true;
 		}
 		palettesPurchaseLable.transform.parent.gameObject.SetActive(false);
 	}
